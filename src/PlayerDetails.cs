@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class PlayerDetails {
+    bool attackBuff;
+    bool defending;
+    bool stunned;
+    CardId[] cards;
+    int health;
+    bool isGaigant;
+
+    public PlayerDetails() {
+        cards = new CardId[3];
+        health = 3;
+        isGaigant = false;
+    }
+
+    public bool AttackBuff {
+        get { return attackBuff; }
+        set { attackBuff = value; }
+    }
+
+    public bool Defending {
+        get { return defending; }
+        set { defending = value; }
+    }
+
+    public bool Stunned {
+        get { return stunned; }
+        set { stunned = value; }
+    }
+
+    public bool IsGaigant {
+        get { return isGaigant; }
+        set { isGaigant = value; }
+    }
+
+    public void SetCards(CardId[] cards) {
+        this.cards = cards;
+    }
+
+    public string PrintCards() {
+        string s = cards[0] + ", " + cards[1] + ", " + cards[2];
+        return s;
+    }
+
+    public CardId GetCard(int index) {
+        return cards[index];
+    }
+
+    public void Damage() {
+        if(defending) {
+            defending = false;
+        } else {
+            health--;
+        }
+    }
+
+    public bool IsAlive() {
+        if(health > 0) {
+            return true;
+        } else {
+            return false;
+        }
+    }
+
+    public bool PerfectHealth() {
+        if(health == 3) {
+            return true;
+        } else {
+            return false;
+        }
+    }
+
+    public int GetHealth() {
+        return health;
+    }
+}
