@@ -9,6 +9,7 @@ public class TurnsLoop : MonoBehaviour {
     private PlayerDetails[] players;
     private bool waiting;
     private bool gameOver;
+    private CardId secondHalf = CardId.Max;
     public enum TurnStateEnum { Off, Turns }
     TurnStateEnum turnState;
 
@@ -89,18 +90,7 @@ public class TurnsLoop : MonoBehaviour {
             if(!players[currTurn].Stunned) {
                 switch(cardId) {
                     case CardId.Attack:
-                        if(currentPlayerToken.IsEnemyAvailable()) {
-                            players[otherTurn].Damage();
-                            if(players[currTurn].AttackBuff) {
-                                players[otherTurn].Damage();
-                            }
-                            if(!players[otherTurn].IsAlive()) {
-                                gameOver = true;
-                            }
-                            currentPlayerToken.StartAnimation("Attack");
-                        } else {
-                            currentPlayerToken.StartAnimation("AttackFail");
-                        }
+                        Attack(players[currTurn], players[otherTurn]);
                         break;
                     case CardId.AttackBuff:
                         players[currTurn].AttackBuff = true;
@@ -118,15 +108,17 @@ public class TurnsLoop : MonoBehaviour {
                         currentPlayerToken.StartAnimation("Stun");
                         break;
                     case CardId.AttackMove:
-
+                        Attack(players[currTurn], players[otherTurn]);
+                        secondHalf = CardId.Move;
                         break;
                     case CardId.MoveAttack:
-
+                        currentPlayerToken.StartAnimation("Move");
+                        secondHalf = CardId.Attack;
                         break;
                 }
 
                 //reset attack bonus if card that turn was not attack bonus
-                if(cardId != CardId.AttackBuff) {
+                if(cardId != CardId.AttackBuff && cardId != CardId.MoveAttack) {
                     players[currTurn].AttackBuff = false;
                 }
             } else {
@@ -137,6 +129,23 @@ public class TurnsLoop : MonoBehaviour {
             }
             Debug.Log("Health player " + currTurn + ": " + players[currTurn].GetHealth());
             waiting = true;
+        }
+    }
+
+    // The attack of Attack, AttackMove and MoveAttack: damage if the enemy is on a joined spot,
+    // twice after AttackBuff, else AttackFail.
+    void Attack(PlayerDetails attacker, PlayerDetails enemy) {
+        if(currentPlayerToken.IsEnemyAvailable()) {
+            enemy.Damage();
+            if(attacker.AttackBuff) {
+                enemy.Damage();
+            }
+            if(!enemy.IsAlive()) {
+                gameOver = true;
+            }
+            currentPlayerToken.StartAnimation("Attack");
+        } else {
+            currentPlayerToken.StartAnimation("AttackFail");
         }
     }
 
@@ -165,6 +174,17 @@ public class TurnsLoop : MonoBehaviour {
             turnCount = 0;
             off = true;
             turnState = TurnStateEnum.Off;
+        } else if(secondHalf != CardId.Max) {
+            // the second half of AttackMove or MoveAttack, in the same turn
+            currentPlayerToken.board.ResetNodeColors();
+            PlayerDetails attacker = players[System.Convert.ToInt32(currentTurnBool)];
+            if(secondHalf == CardId.Move) {
+                currentPlayerToken.StartAnimation("Move");
+            } else {
+                Attack(attacker, players[System.Convert.ToInt32(!currentTurnBool)]);
+                attacker.AttackBuff = false;
+            }
+            secondHalf = CardId.Max;
         } else if(turnCount == 5) {
             currentPlayerToken.board.ResetNodeColors();
             SendMessageUpwards("NewRound");
