@@ -146,9 +146,9 @@ public class MainLoop : MonoBehaviour
 	void GameOver()
 	{
 		Debug.Log("Game over");
-		// If the human is alive, the ending is 0 or 1 by side. Otherwise it is 4 if both sides
-		// report perfect health, else 2 or 3 by side.
-		if (player.IsAlive())
+		// If both sides report perfect health, the ending is 4. Otherwise it is 0 or 1 by side
+		// while the human is alive, else 2 or 3 by side.
+		if (player.IsAlive() && !(player.PerfectHealth() && computer.PerfectHealth()))
 		{
 			Debug.Log("good ending");
 			if(MainMenu.IsPlayerGaigant)
