@@ -42,6 +42,7 @@ namespace UnityEngine
 			levelToLoad = null;
 			Objects.Clear();
 			routines.Clear();
+			Drawn.Clear();
 			Level = level;
 			Console.WriteLine("Loading level " + level);
 			Compose(level);
