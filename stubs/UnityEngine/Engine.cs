@@ -139,12 +139,12 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Call(Component target, string method, object value)
 		{
-			string key = target.GetType().FullName + "." + method;
+			string signature = target.GetType().FullName + "." + method;
 			MethodInfo info;
-			if (!methods.TryGetValue(key, out info))
+			if (!methods.TryGetValue(signature, out info))
 			{
 				info = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				methods[key] = info;
+				methods[signature] = info;
 			}
 			if (info != null)
 			{
