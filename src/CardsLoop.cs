@@ -115,8 +115,10 @@ public class CardsLoop: MonoBehaviour
 	//called from OkButton
 	void CardsChosen()
 	{
-		// Any state other than CardsComputer is treated as the human's pick.
-		if(cardState == CardStateEnum.CardsComputer)
+		// A pick ends only once its selection has started: CardsComputer gives the computer's
+		// pick and CardsPlayer the human's. A click at any other time, such as during the turns or
+		// as a round ends, is ignored.
+		if(waiting && cardState == CardStateEnum.CardsComputer)
 		{
 
 			CardId[] cardId = cardsComputer.GetComponent<Deck> ().GetSelectedCards ().ToArray();
@@ -124,7 +126,7 @@ public class CardsLoop: MonoBehaviour
 			SendMessageUpwards("ComputerCards", cardId);
 			cardState = CardStateEnum.CardsPlayer;
 
-		} else{
+		} else if(waiting){
 
 			CardId[] cardId = cardsPlayer.GetComponent<Deck> ().GetSelectedCards ().ToArray();
 		

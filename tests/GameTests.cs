@@ -148,6 +148,13 @@ public class GameTests
 		Pick(new[] { "Stun", "Move", "Attack" });
 		Assert.Equal(3, Enumerable.Range(0, 3).Select(i => Players[1].GetCard(i)).Where(card => card < CardId.Max).Distinct().Count());
 		Assert.Equal(new[] { CardId.Stun, CardId.Move, CardId.Attack }, Enumerable.Range(0, 3).Select(i => Players[0].GetCard(i)));
+		Players[1].SetCards(new[] { CardId.Defense, CardId.AttackBuff, CardId.Defense });
+		PlayRound("Node1");
+		// an OK click as the round ends, before the next pick starts, is no pick
+		Engine.Click("OkButton");
+		Pick(harmless);
+		Assert.Equal(new[] { CardId.Defense, CardId.AttackBuff, CardId.Stun }, Enumerable.Range(0, 3).Select(i => Players[0].GetCard(i)));
+		PlayRound();
 	}
 
 	[Fact]
