@@ -152,7 +152,7 @@ public class GameTests
 		PlayRound("Node1");
 		// an OK click as the round ends, before the next pick starts, is no pick
 		Engine.Click("OkButton");
-		Pick(harmless);
+		Pick(harmless, CardId.Defense, CardId.AttackBuff, CardId.Defense);
 		Assert.Equal(new[] { CardId.Defense, CardId.AttackBuff, CardId.Stun }, Enumerable.Range(0, 3).Select(i => Players[0].GetCard(i)));
 		PlayRound();
 	}
