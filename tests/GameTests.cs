@@ -23,6 +23,11 @@ public class GameTests
 		get { return Get<MainLoop>("MainLoop").Players; }
 	}
 
+	static CardId[] Cards (PlayerDetails details)
+	{
+		return Enumerable.Range(0, 3).Select(details.GetCard).ToArray();
+	}
+
 	static void StartGame (bool gaigant)
 	{
 		MainMenu.IsPlayerGaigant = gaigant;
@@ -146,14 +151,14 @@ public class GameTests
 		Engine.Frame();
 		Engine.Press(512, 270);
 		Pick(new[] { "Stun", "Move", "Attack" });
-		Assert.Equal(3, Enumerable.Range(0, 3).Select(i => Players[1].GetCard(i)).Where(card => card < CardId.Max).Distinct().Count());
-		Assert.Equal(new[] { CardId.Stun, CardId.Move, CardId.Attack }, Enumerable.Range(0, 3).Select(i => Players[0].GetCard(i)));
+		Assert.Equal(3, Cards(Players[1]).Where(card => card < CardId.Max).Distinct().Count());
+		Assert.Equal(new[] { CardId.Stun, CardId.Move, CardId.Attack }, Cards(Players[0]));
 		Players[1].SetCards(new[] { CardId.Defense, CardId.AttackBuff, CardId.Defense });
 		PlayRound("Node1");
 		// an OK click as the round ends, before the next pick starts, is no pick
 		Engine.Click("OkButton");
 		Pick(harmless, CardId.Defense, CardId.AttackBuff, CardId.Defense);
-		Assert.Equal(new[] { CardId.Defense, CardId.AttackBuff, CardId.Stun }, Enumerable.Range(0, 3).Select(i => Players[0].GetCard(i)));
+		Assert.Equal(new[] { CardId.Defense, CardId.AttackBuff, CardId.Stun }, Cards(Players[0]));
 		PlayRound();
 	}
 
@@ -312,10 +317,10 @@ public class GameTests
 	{
 		StartGame(false);
 		Pick(new[] { "Stun", "Stun", "Defense", "AttackBuff", "Attack" }, CardId.Defense, CardId.AttackBuff, CardId.Defense);
-		Assert.Equal(new[] { CardId.Stun, CardId.Defense, CardId.AttackBuff }, Enumerable.Range(0, 3).Select(i => Players[0].GetCard(i)));
+		Assert.Equal(new[] { CardId.Stun, CardId.Defense, CardId.AttackBuff }, Cards(Players[0]));
 		PlayRound();
 		Pick(new[] { "Move" });
-		CardId[] cards = Enumerable.Range(0, 3).Select(i => Players[0].GetCard(i)).ToArray();
+		CardId[] cards = Cards(Players[0]);
 		Assert.Equal(CardId.Move, cards[0]);
 		Assert.Equal(3, cards.Where(card => card < CardId.Max).Distinct().Count());
 	}
