@@ -164,21 +164,21 @@ public class Player : MonoBehaviour {
         if(isThisPlayerActive) {
             if(board.isMoveEnabled && !isHumanPlayer) { //if it's the computer
                 int node = ShuffleList(board.AvailableNeighbors(currNodePos), 3);
-                bool success = Move(node);
+                Move(node);
             } else if(board.isMoveEnabled && board.lastClickedNode != 10) {
-                bool succ = Move(board.lastClickedNode);
+                Move(board.lastClickedNode);
             } else if(board.isAttackEnabled) {
                 Attack();
             } else if(board.isPlusOneEnabled) {
-                bool succ = PlusOne();
+                PlusOne();
             } else if(board.isDefendEnabled) {
-                bool succ = Defend();
+                Defend();
             } else if(board.isStunEnabled) {
-                bool succ = Stun();
+                Stun();
             } else if(board.isAttackFailEnabled) {
-                bool succ = AttackFail();
+                AttackFail();
             } else if(board.isStunActionEnabled) {
-                bool succ = StunAction();
+                StunAction();
             }
         }
     }
