@@ -39,8 +39,7 @@ public class PlayerDetails {
     }
 
     public string PrintCards() {
-        string s = cards[0] + ", " + cards[1] + ", " + cards[2];
-        return s;
+        return cards[0] + ", " + cards[1] + ", " + cards[2];
     }
 
     public CardId GetCard(int index) {
