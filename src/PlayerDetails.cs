@@ -10,7 +10,7 @@ public class PlayerDetails {
 
     public PlayerDetails() {
         cards = new CardId[3];
-        health = 3;
+        health = PlayerLife.startingLife;
         isGaigant = false;
     }
 
@@ -63,7 +63,7 @@ public class PlayerDetails {
     }
 
     public bool PerfectHealth() {
-        if(health == 3) {
+        if(health == PlayerLife.startingLife) {
             return true;
         } else {
             return false;
